@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static cave_scene;
 
 /// <summary>
 /// Jobs 1 to 9 of the cave level, and the branches they rest on.
@@ -27,8 +28,7 @@ public class cave_level : scene {
 
 	[Fact]
 	public void a_waiting_catcher_holds_the_first_cat_and_ignores_the_rest() {
-		var catcher = new GameObject("catcher").AddComponent<custom_collider>();
-		catcher.hover_distance = 2;
+		var catcher = new_catcher(false);
 		Host.frame();
 		catcher.state = "waiting";
 		hit(catcher, new GameObject("rock"));
@@ -49,46 +49,24 @@ public class cave_level : scene {
 		Assert.Equal("charging", second.GetComponent<cat_animator>().action);
 	}
 
-	static custom_collider charge_button(bool holding) {
-		Host.set_screen(1000, 500);
-		var catcher = new GameObject("catcher").AddComponent<custom_collider>();
-		catcher.sound = prefab("catch sound");
-		if (holding) {
-			catcher.pending_object = cat_at(0, 0);
-			catcher.pending_object.GetComponent<Rigidbody2D>().isKinematic = true;
-		}
-		var button = new GameObject("charge button").AddComponent<mouse_down>();
-		button.my_object = catcher.gameObject;
-		button.arrow = prefab("aim arrow");
-		button.force_adjustment = 1000;
-		button.sound1 = prefab("sound1");
-		button.sound2 = prefab("sound2");
-		button.sound3 = prefab("sound3");
-		button.sound4 = prefab("sound4");
+	static custom_collider catcher_and_button(bool holding) {
+		var catcher = new_catcher(holding);
+		charge_button(catcher);
 		Host.frame();
 		return catcher;
-	}
-
-	static void drag(float x, float y, float to_x, float to_y) {
-		Host.set_mouse(x, y);
-		Host.press_mouse();
-		Host.frame();
-		Host.set_mouse(to_x, to_y);
-		Host.frame();
 	}
 
 	static int sounds_played() => new[] { "sound1", "sound2", "sound3", "sound4" }.Count(sound => GameObject.Find(sound + "(Clone)") != null);
 
 	[Fact]
 	public void a_drag_from_the_left_quarter_aims_and_the_release_fires_against_it() {
-		var catcher = charge_button(true);
+		var catcher = catcher_and_button(true);
 		var body = catcher.pending_object.GetComponent<Rigidbody2D>();
 		drag(200, 300, 20, 120);
 		var arrow = GameObject.Find("aim arrow(Clone)");
 		Assert.Equal(1, arrow.transform.localScale.x, 3);
 		Assert.Equal(45, arrow.transform.eulerAngles.z, 3);
-		Host.release_mouse();
-		Host.frame();
+		release();
 		Assert.False(body.isKinematic);
 		Assert.Equal(14.142f, body.velocity.x, 2);
 		Assert.Equal(14.142f, body.velocity.y, 2);
@@ -100,33 +78,21 @@ public class cave_level : scene {
 
 	[Fact]
 	public void a_release_with_no_cat_held_sets_the_catcher_waiting() {
-		var catcher = charge_button(false);
+		var catcher = catcher_and_button(false);
 		drag(100, 100, 50, 100);
-		Host.release_mouse();
-		Host.frame();
+		release();
 		Assert.Equal("waiting", catcher.state);
 	}
 
 	[Fact]
 	public void a_press_outside_the_left_quarter_does_nothing() {
-		var catcher = charge_button(true);
+		var catcher = catcher_and_button(true);
 		drag(600, 300, 400, 100);
-		Host.release_mouse();
-		Host.frame();
+		release();
 		Assert.Null(GameObject.Find("aim arrow(Clone)"));
 		Assert.Equal("charging", catcher.state);
 		Assert.True(catcher.pending_object.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(0, sounds_played());
-	}
-
-	static custom_collider2 new_box() {
-		var box = new GameObject("box").AddComponent<custom_collider2>();
-		box.tag = "box";
-		box.transform.position = new Vector3(50, 10, 0);
-		box.hit_effect2 = prefab("hit effect2");
-		box.cat = cat_prefab();
-		box.cat_force = 500;
-		return box;
 	}
 
 	[Fact]
@@ -258,9 +224,7 @@ public class cave_level : scene {
 	public void the_death_zone_removes_what_enters_and_costs_a_life() {
 		var card = score_card_of_9();
 		var lives = lives_left();
-		var zone = new GameObject("death zone").AddComponent<death_collide>();
-		zone.failure = prefab("failure", "effect");
-		zone.lose_life = true;
+		var zone = death_zone();
 		var cat = cat_at(5, -20);
 		var closed = new GameObject("closed box");
 		closed.tag = "closed box";
@@ -281,14 +245,9 @@ public class cave_level : scene {
 	static custom_generator game_over_scene() {
 		var runner = game_runner();
 		runner.timer = true;
-		runner.wait_time = 1;
-		runner.spinner = prefab("spinner");
-		runner.retry_button = prefab("retry button");
 		new GameObject("Main Camera").AddComponent<Camera>();
 		new GameObject("arrow").transform.position = new Vector3(500, 20, 0);
-		var display = new GameObject("display score");
-		display.AddComponent<GUIText>();
-		display.AddComponent<draw_score>().constant_update = true;
+		display_score();
 		new GameObject("charge button").AddComponent<mouse_down>();
 		new GameObject("box").tag = "box";
 		return runner;
