@@ -38,11 +38,11 @@ public class draw_lives : MonoBehaviour {
 		life4.GetComponent<SpriteRenderer> ().sprite = dead;
 		life5.GetComponent<SpriteRenderer> ().sprite = dead;
 		life6.GetComponent<SpriteRenderer> ().sprite = dead;
-		// life9 is never changed here, so it keeps whatever sprite it started with.
 		life7.GetComponent<SpriteRenderer> ().sprite = dead;
 		life8.GetComponent<SpriteRenderer> ().sprite = dead;
+		life9.GetComponent<SpriteRenderer> ().sprite = dead;
 
-		// Lives of 0 or below leave every updated icon dead; values above 8 show all eight.
+		// Lives of 0 or below leave every updated icon dead; values of 9 or more show all nine.
 		if (my_score_card.lives >= 1) {
 			life1.GetComponent<SpriteRenderer> ().sprite = alive;
 		} 
@@ -66,6 +66,9 @@ public class draw_lives : MonoBehaviour {
 		} 
 		if (my_score_card.lives >= 8) {
 			life8.GetComponent<SpriteRenderer> ().sprite = alive;
+		} 
+		if (my_score_card.lives >= 9) {
+			life9.GetComponent<SpriteRenderer> ().sprite = alive;
 		}
 	}
 }

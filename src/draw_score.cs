@@ -54,7 +54,7 @@ public class draw_score : MonoBehaviour {
         string my_quote = string.Empty;
         //random number to choose quote
         float my_timer = Random.Range(0, 150);
-        // Each band of 10 picks one quote, so each reachable quote has a 1 in 15 chance.
+        // Each band of 10 picks one quote, so each of the fifteen quotes has a 1 in 15 chance.
         if(my_timer<10)
         {
             my_quote = "through my ups and downs \n it definitely the ride definitely wasn't perfect \n i made a whole bunch of mistakes just like people make";
@@ -89,31 +89,31 @@ public class draw_score : MonoBehaviour {
         {
             my_quote = "same fight different round \n this is real life that I live";
         }
-        else if (my_timer < 80)
+        else if (my_timer < 90)
         {
             my_quote = "I want to be a better father \n I want to be a better person";
         }
-        else if (my_timer < 90)
+        else if (my_timer < 100)
         {
             my_quote = "I want to make people understand \n it's cool being you whoever you are \n your mistakes your flaws";
         }
-        else if (my_timer < 100)
+        else if (my_timer < 110)
         {
             my_quote = "I want them to bathe in the moment \n too I want them to say \n we made it ...  \n we made it we did it";
         }
-        else if (my_timer < 110)
+        else if (my_timer < 120)
         {
             my_quote = "learning from your mistakes \n i guess";
         }
-        else if (my_timer < 120)
+        else if (my_timer < 130)
         {
             my_quote = "ain't nobody in this \n goddamn room perfect";
         }
-        else if (my_timer < 130)
+        else if (my_timer < 140)
         {
             my_quote = "i played every single \n game as if it \n was my last";
         }
-        else if (my_timer < 140)
+        else if (my_timer < 150)
         {
             my_quote = "I want to mean something \n to people \n thats my legacy";
         }

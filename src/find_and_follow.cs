@@ -25,8 +25,7 @@ public class find_and_follow : MonoBehaviour {
             // further right, and the line below then throws.
             float x = -10;
             GameObject my_target = null;
-            // This searches the literal tag "my_tag", not the value of the my_tag field.
-            foreach(GameObject i in GameObject.FindGameObjectsWithTag("my_tag"))
+            foreach(GameObject i in GameObject.FindGameObjectsWithTag(my_tag))
             {
                 if (i.transform.position.x > x)
                 {
@@ -36,6 +35,7 @@ public class find_and_follow : MonoBehaviour {
             }
 
             transform.position = new Vector3((my_target.transform.position.x - x_buffer), my_target.transform.position.y, 0);
+            my_time = Time.time + how_often;
 
         }
 	

@@ -112,15 +112,15 @@ public class mouse_down : MonoBehaviour
                 // A whole number from 0 to 3, so each of the four sounds has a 1 in 4 chance.
                 float y_rotation = Random.Range(0, 4);
 
-                if (y_rotation > 3)
+                if (y_rotation > 2)
                 {
                     Instantiate(sound1);
                 }
-                else if (y_rotation > 2)
+                else if (y_rotation > 1)
                 {
                     Instantiate(sound2);
                 }
-                else if (y_rotation > 1)
+                else if (y_rotation > 0)
                 {
                     Instantiate(sound3);
                 }

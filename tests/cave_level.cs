@@ -77,6 +77,16 @@ public class cave_level : scene {
 	}
 
 	[Fact]
+	public void each_of_the_four_sounds_plays_over_many_releases() {
+		catcher_and_button(false);
+		for (int i = 0; i < 100; i++) {
+			drag(100, 100, 50, 100);
+			release();
+		}
+		Assert.Equal(4, sounds_played());
+	}
+
+	[Fact]
 	public void a_release_with_no_cat_held_sets_the_catcher_waiting() {
 		var catcher = catcher_and_button(false);
 		drag(100, 100, 50, 100);
@@ -264,6 +274,7 @@ public class cave_level : scene {
 		Assert.Equal(new Vector3(500, 20, -4), GameObject.Find("spinner(Clone)").transform.position);
 		Assert.Equal(new Vector3(500, -255, -4), GameObject.Find("retry button(Clone)").transform.position);
 		Assert.StartsWith("0\n", GameObject.Find("display score").GetComponent<GUIText>().text);
+		Assert.NotEqual("0\n", GameObject.Find("display score").GetComponent<GUIText>().text);
 		Assert.True(GameObject.Find("charge button").GetComponent<mouse_down>().gameover);
 		Assert.False(runner.timer);
 		Host.press_key("escape");
@@ -322,5 +333,55 @@ public class cave_level : scene {
 		Assert.Equal(new Vector3(2100, 30, 0), GameObject.Find("airhorn(Clone)").transform.position);
 		Assert.Equal(0, card.score);
 		Assert.Equal(0, card.streak);
+	}
+
+	[Fact]
+	public void the_lives_display_shows_one_icon_alive_per_life() {
+		var card = score_card_of_9();
+		var lives = lives_left();
+		Host.frame();
+		lives.update_lives();
+		Assert.All(icons(lives), icon => Assert.Same(lives.alive, icon));
+		card.loselife();
+		lives.update_lives();
+		Assert.Equal(new[] { true, true, true, true, true, true, true, true, false }, icons(lives).Select(icon => icon == lives.alive));
+	}
+
+	[Fact]
+	public void the_score_display_shows_the_final_score_scaled_to_the_screen() {
+		var card = score_card_of_9();
+		Host.frame();
+		card.score = 7;
+		var display = display_score();
+		display.constant_update = false;
+		Host.frame();
+		Assert.Equal("7", display.GetComponent<GUIText>().text);
+		Assert.Equal(43, display.GetComponent<GUIText>().fontSize);
+	}
+
+	[Fact]
+	public void the_live_score_display_shows_the_camera_x_and_pushes_the_card_past_2000_once() {
+		var card = score_card_of_9();
+		new GameObject("arrow");
+		new GameObject("Main Camera").transform.position = new Vector3(2000.6f, 0, 0);
+		var display = display_score();
+		Host.frame(3);
+		Assert.Equal("2001\n", display.GetComponent<GUIText>().text);
+		Assert.Equal(0, card.score);
+		Assert.NotNull(GameObject.Find("airhorn(Clone)"));
+	}
+
+	[Fact]
+	public void every_quote_is_drawn_and_none_is_empty() {
+		new GameObject("Main Camera");
+		var display = display_score();
+		Host.frame();
+		var quotes = Enumerable.Range(0, 500).Select(i => {
+			display.set_ai_quote();
+			Host.frame();
+			return display.GetComponent<GUIText>().text;
+		}).ToList();
+		Assert.DoesNotContain("0\n", quotes);
+		Assert.Equal(15, quotes.Distinct().Count());
 	}
 }
