@@ -26,7 +26,7 @@ void show(string step) {
 	Console.WriteLine($"-- {step}");
 	Console.WriteLine($"   score {card.score}, streak {card.streak}; lives {card.lives}, icons alive {icons(lives).Count(icon => icon == lives.alive)}");
 	Console.WriteLine($"   cats in play {GameObject.FindGameObjectsWithTag("my_tag").Length}; cave tiles {GameObject.FindGameObjectsWithTag("cave").Length}, boxes {GameObject.FindGameObjectsWithTag("box").Length}");
-	Console.WriteLine($"   catcher {catcher.state}; camera size {GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize}; score display \"{GameObject.Find("display score").GetComponent<GUIText>().text?.Replace("\n", " / ")}\"");
+	Console.WriteLine($"   catcher {catcher.state}; camera size {GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize}; score display \"{GameObject.Find("display score").GetComponent<GUIText>().text.Replace("\n", " / ")}\"");
 }
 
 Host.frame();

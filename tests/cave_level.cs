@@ -352,11 +352,12 @@ public class cave_level : scene {
 		var card = score_card_of_9();
 		Host.frame();
 		card.score = 7;
+		Host.set_screen(1000, 500);
 		var display = display_score();
 		display.constant_update = false;
 		Host.frame();
 		Assert.Equal("7", display.GetComponent<GUIText>().text);
-		Assert.Equal(43, display.GetComponent<GUIText>().fontSize);
+		Assert.Equal(20, display.GetComponent<GUIText>().fontSize);
 	}
 
 	[Fact]

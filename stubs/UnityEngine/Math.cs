@@ -41,13 +41,13 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-
 		// The game is 2D: only the turn about z is kept.
+		internal float z, w;
+		Quaternion(float z, float w) { this.z = z; this.w = w; }
+
 		public static Quaternion Euler(float x, float y, float z) {
 			double half = z * Math.PI / 360;
-			return new Quaternion(0, 0, (float)Math.Sin(half), (float)Math.Cos(half));
+			return new Quaternion((float)Math.Sin(half), (float)Math.Cos(half));
 		}
 		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
@@ -56,7 +56,7 @@ namespace UnityEngine {
 			float sign = a.z * b.z + a.w * b.w < 0 ? -1 : 1;
 			float qz = a.z + (sign * b.z - a.z) * t, qw = a.w + (sign * b.w - a.w) * t;
 			float length = (float)Math.Sqrt(qz * qz + qw * qw);
-			return new Quaternion(0, 0, qz / length, qw / length);
+			return new Quaternion(qz / length, qw / length);
 		}
 	}
 
