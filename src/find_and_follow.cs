@@ -21,8 +21,7 @@ public class find_and_follow : MonoBehaviour {
         //this will find the last set game map
         if(Time.time > my_time)
         {
-            // Objects at x -10 or less are never picked, so my_target stays null if none lies
-            // further right, and the line below then throws.
+            // Objects at x -10 or less are never picked; with none further right it stays put.
             float x = -10;
             GameObject my_target = null;
             foreach(GameObject i in GameObject.FindGameObjectsWithTag(my_tag))
@@ -34,7 +33,8 @@ public class find_and_follow : MonoBehaviour {
                 }
             }
 
-            transform.position = new Vector3((my_target.transform.position.x - x_buffer), my_target.transform.position.y, 0);
+            if (my_target != null)
+                transform.position = new Vector3((my_target.transform.position.x - x_buffer), my_target.transform.position.y, 0);
             my_time = Time.time + how_often;
 
         }

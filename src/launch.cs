@@ -7,13 +7,15 @@ using UnityEngine;
 public class launch : MonoBehaviour {
     public float launch_power;
     public GameObject pending_object;
+    // Destroy waits for the frame's end, so a click that is also Fire1 must not launch twice.
+    private bool launched;
 	// Use this for initialization
 	void Start () {
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (Input.GetButtonDown("Fire1"))
+        if (Input.GetButtonDown("Fire1") && !launched)
         {
             // The clone must exist before the lookup by name, so spawn_cat has to come first.
             GameObject.Find("GameRunner").GetComponent<custom_generator>().spawn_cat();
@@ -28,6 +30,7 @@ public class launch : MonoBehaviour {
             Debug.Log(pending_object.gameObject.GetComponent<Rigidbody2D>().velocity.ToString());
 
             //get rid of self
+            launched = true;
             Destroy(transform.gameObject);
         }
 	}
@@ -35,6 +38,7 @@ public class launch : MonoBehaviour {
     //in case they use the mouse
     void OnMouseDown()
     {
+        if (launched) return;
         //puts cat in a managed state
         GameObject.Find("GameRunner").GetComponent<custom_generator>().spawn_cat();
         Debug.Log("cat has spawned");
@@ -42,6 +46,7 @@ public class launch : MonoBehaviour {
         pending_object.gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
         pending_object.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.right * launch_power);
         //get rid of self
+        launched = true;
         Destroy(transform.gameObject);
     }
 }

@@ -25,6 +25,10 @@ public class around_the_levels : scene {
 		Assert.Equal(new Vector3(45, 4, 0), follower.transform.position);
 		Host.frame(55);
 		Assert.Equal(new Vector3(75, 4, 0), follower.transform.position);
+		right.transform.position = new Vector3(-20, 4, 0);
+		Object.Destroy(GameObject.Find("left map"));
+		Host.frame(55);
+		Assert.Equal(new Vector3(75, 4, 0), follower.transform.position);
 	}
 
 	// Runs frames until done, at most 1000, and tells how many it took.

@@ -27,6 +27,17 @@ public class cave_level : scene {
 	}
 
 	[Fact]
+	public void a_click_on_the_launcher_that_is_also_fire1_launches_one_cat() {
+		game_runner();
+		var launcher = new GameObject("launcher").AddComponent<launch>();
+		Host.frame();
+		launcher.gameObject.SendMessage("OnMouseDown");
+		Host.press_button("Fire1");
+		Host.frame();
+		Assert.Single(GameObject.FindGameObjectsWithTag("my_tag"));
+	}
+
+	[Fact]
 	public void a_waiting_catcher_holds_the_first_cat_and_ignores_the_rest() {
 		var catcher = new_catcher(false);
 		Host.frame();
