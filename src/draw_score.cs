@@ -53,67 +53,67 @@ public class draw_score : MonoBehaviour {
     {
         string my_quote = string.Empty;
         //random number to choose quote
-        float my_timer = Random.Range(0, 150);
+        float random_quote = Random.Range(0, 150);
         // Each band of 10 picks one quote, so each of the fifteen quotes has a 1 in 15 chance.
-        if(my_timer<10)
+        if(random_quote<10)
         {
             my_quote = "through my ups and downs \n it definitely the ride definitely wasn't perfect \n i made a whole bunch of mistakes just like people make";
         }
         //I chose this i signed up for this, i'm learning on the flye \ day by day just like everybody else
-        else if (my_timer < 20)
+        else if (random_quote < 20)
         {
             my_quote = "I chose this life \n I signed up for this \n I'm learning on the fly \n just like everybody else";
         }
-        else if (my_timer < 30)
+        else if (random_quote < 30)
         {
             my_quote = "I'm fly Im cool it is what it is";
         }
-        else if (my_timer < 40)
+        else if (random_quote < 40)
         {
             my_quote = "my family and my friends \n love who I am thats \n the only thing that matters \n to me";
         }
         //I want my family ...
-        else if (my_timer < 50)
+        else if (random_quote < 50)
         {
             my_quote = "I want my family \n and my friends to \n say ah-ha";
         }
-        else if (my_timer < 60)
+        else if (random_quote < 60)
         {
             my_quote = "Now you can walk around \n and say you a hall of \n famer-'cause you helped";
         }
-        else if (my_timer < 70)
+        else if (random_quote < 70)
         {
             my_quote = "we had our ups and downs \n we had our rifts or whatever";
         }
-        else if (my_timer < 80)
+        else if (random_quote < 80)
         {
             my_quote = "same fight different round \n this is real life that I live";
         }
-        else if (my_timer < 90)
+        else if (random_quote < 90)
         {
             my_quote = "I want to be a better father \n I want to be a better person";
         }
-        else if (my_timer < 100)
+        else if (random_quote < 100)
         {
             my_quote = "I want to make people understand \n it's cool being you whoever you are \n your mistakes your flaws";
         }
-        else if (my_timer < 110)
+        else if (random_quote < 110)
         {
             my_quote = "I want them to bathe in the moment \n too I want them to say \n we made it ...  \n we made it we did it";
         }
-        else if (my_timer < 120)
+        else if (random_quote < 120)
         {
             my_quote = "learning from your mistakes \n i guess";
         }
-        else if (my_timer < 130)
+        else if (random_quote < 130)
         {
             my_quote = "ain't nobody in this \n goddamn room perfect";
         }
-        else if (my_timer < 140)
+        else if (random_quote < 140)
         {
             my_quote = "i played every single \n game as if it \n was my last";
         }
-        else if (my_timer < 150)
+        else if (random_quote < 150)
         {
             my_quote = "I want to mean something \n to people \n thats my legacy";
         }

@@ -94,8 +94,6 @@ public class mouse_down : MonoBehaviour
                 // how far the drag went.
                 dir.Normalize();
 
-                float tap_time = end_launch - start_launch;
-
                 try
                 {
                     // The signs are flipped so the cat flies against the drag, like a slingshot.
@@ -110,17 +108,17 @@ public class mouse_down : MonoBehaviour
                 }
 
                 // A whole number from 0 to 3, so each of the four sounds has a 1 in 4 chance.
-                float y_rotation = Random.Range(0, 4);
+                float random_sound = Random.Range(0, 4);
 
-                if (y_rotation > 2)
+                if (random_sound > 2)
                 {
                     Instantiate(sound1);
                 }
-                else if (y_rotation > 1)
+                else if (random_sound > 1)
                 {
                     Instantiate(sound2);
                 }
-                else if (y_rotation > 0)
+                else if (random_sound > 0)
                 {
                     Instantiate(sound3);
                 }
