@@ -93,9 +93,7 @@ public class custom_collider2 : MonoBehaviour {
 			// The cat is destroyed before the effects below, so any new cats come from Instantiate
 			// and not from this one.
 			Destroy (coll.gameObject);
-			float old_score;
 			if (give_points) {
-				old_score = GameObject.Find ("score card").GetComponent<score_card> ().score;
 				GameObject.Find ("score card").GetComponent<score_card> ().addscore ();
 			}
 			if (reset_board_when_hit) {
@@ -182,56 +180,56 @@ public class custom_collider2 : MonoBehaviour {
 	/// Lays floor and ceiling tiles column by column with a random walk, then scatters boxes;
 	/// returns the end point for the next call.
 	/// </summary>
-	Vector2 generate_playfield(float x, float y, int rows, int cols, float offset, float z){
-		float my_cave_int = 98;
-		float bounceUp = 38.9f;
-		int playfield = 0;
-		for (int i = 0; i < rows; i++) {
+	Vector2 generate_playfield(float x, float y, int columns, int slots, float offset, float z){
+		float death_threshold = 98;
+		float cave_height = 38.9f;
+		int random_slope = 0;
+		for (int i = 0; i < columns; i++) {
 			
 			// After a flat column, the next column is forced flat too, so slopes never follow each
 			// other directly.
-			if(playfield < 33){
-				playfield = Random.Range(0,100);
+			if(random_slope < 33){
+				random_slope = Random.Range(0,100);
 			}else {
-				playfield = 0;
+				random_slope = 0;
 			}
 			
 			// About a third of columns stay flat, a third climb and a third fall, each by one
 			// offset.
-			if(playfield < 33){
+			if(random_slope < 33){
 				Instantiate (bot_flat).transform.position = new Vector3 (x + i * offset, y, z);
-				Instantiate (top_flat).transform.position = new Vector3 (x + i * offset, y + bounceUp, z);
+				Instantiate (top_flat).transform.position = new Vector3 (x + i * offset, y + cave_height, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset, z);
 
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*2, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*3, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*4, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*5, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*6, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*2, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*3, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*4, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*5, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*6, z);
 				
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*2, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*3, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*4, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*5, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*6, z);
-			} else if (playfield < 66) {
+			} else if (random_slope < 66) {
 				//going up
 				y = y + offset;
 				
 				Instantiate (bot_up).transform.position = new Vector3 (x + i * offset, y, z);
 				// Slope pieces sit one offset lower on the ceiling side so the up-tile shape lines
 				// up with the rise.
-				Instantiate (top_up).transform.position = new Vector3 (x + i * offset, y + bounceUp - offset, z);
+				Instantiate (top_up).transform.position = new Vector3 (x + i * offset, y + cave_height - offset, z);
 				
 				Instantiate (bot_filler_right).transform.position = new Vector3 (x + i * offset, y - offset, z);
-				Instantiate (top_filler_left).transform.position = new Vector3 (x + i * offset, y + bounceUp, z);
+				Instantiate (top_filler_left).transform.position = new Vector3 (x + i * offset, y + cave_height, z);
 				
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*2, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*3, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*4, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*5, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*2, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*3, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*4, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*5, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset, z);
 				
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*2, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*3, z);
@@ -241,16 +239,16 @@ public class custom_collider2 : MonoBehaviour {
 			}else{
 				y = y - offset;
 				Instantiate (bot_down).transform.position = new Vector3 (x + i *  offset, y + offset, z);
-				Instantiate (top_down).transform.position = new Vector3 (x + i * offset, y + bounceUp, z);
+				Instantiate (top_down).transform.position = new Vector3 (x + i * offset, y + cave_height, z);
 				
 				Instantiate (bot_filler_left).transform.position = new Vector3 (x + i * offset, y, z);
-				Instantiate (top_filler_right).transform.position = new Vector3 (x + i *  offset, y + bounceUp + offset, z);
+				Instantiate (top_filler_right).transform.position = new Vector3 (x + i *  offset, y + cave_height + offset, z);
 				
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*2, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*3, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*4, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*5, z);
-				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + bounceUp + offset*6, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*2, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*3, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*4, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*5, z);
+				Instantiate (top_filler).transform.position = new Vector3 (x + i * offset, y + cave_height + offset*6, z);
 				
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*2, z);
 				Instantiate (bot_filler).transform.position = new Vector3 (x + i * offset, y - offset*3, z);
@@ -262,33 +260,33 @@ public class custom_collider2 : MonoBehaviour {
 			
 			// The gap between floor and ceiling shrinks by cave_intensity every column; at 38.9
 			// and 0.5 it closes after about 88 columns.
-			bounceUp = bounceUp - cave_intensity;
+			cave_height = cave_height - cave_intensity;
 			// As the gap narrows the death threshold falls slightly, so death boxes become more
 			// likely further in.
-			my_cave_int = my_cave_int - (bounceUp / 10000);
+			death_threshold = death_threshold - (cave_height / 10000);
 			// Once the ceiling passes 5 below the floor the section stops early and returns an end
 			// point one redraw_distance ahead.
-			if (bounceUp < -5){
+			if (cave_height < -5){
 				return new Vector2 ( x + redraw_distance, y + offset);
 			}
-			for (int j = 0; j < cols; j++) {
+			for (int j = 0; j < slots; j++) {
 				int random_box = Random.Range (0, 100);
 				// Integer Range excludes the top value, so this vertical jitter is 0 to 3.
 				float random_y_offset = Random.Range (0, 4);
 
 				// With the threshold near 98, roughly one slot in a hundred gets death boxes,
 				// mirrored on floor and ceiling.
-				if (random_box > my_cave_int) {
+				if (random_box > death_threshold) {
 					Instantiate (death_box).transform.position = new Vector3 (x + i * offset, y + j * offset + random_y_offset, z);
-					Instantiate (death_box).transform.position = new Vector3 (x + i * offset, y - j * offset - random_y_offset + bounceUp, z);
+					Instantiate (death_box).transform.position = new Vector3 (x + i * offset, y - j * offset - random_y_offset + cave_height, z);
 				} else if (random_box < 4) {
 					Instantiate (multiply_box).transform.position = new Vector3 (x + i * offset, y + j * offset + random_y_offset, z);
-					Instantiate (multiply_box).transform.position = new Vector3 (x + i * offset, y - j * offset - random_y_offset + bounceUp, z);
+					Instantiate (multiply_box).transform.position = new Vector3 (x + i * offset, y - j * offset - random_y_offset + cave_height, z);
 				}
 			}
 		}
-		// x end is rows times offset past the start; y is one offset above the last floor height.
-		return new Vector2( rows * offset + x, y + offset);
+		// x end is columns times offset past the start; y is one offset above the last floor height.
+		return new Vector2( columns * offset + x, y + offset);
 		
 	}
 }
