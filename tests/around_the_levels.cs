@@ -6,7 +6,7 @@ using Xunit;
 using static cave_scene;
 
 /// <summary>
-/// Jobs 12 to 30, around the levels, and the branches they rest on.
+/// The scripts around the levels, and the branches they rest on.
 /// </summary>
 public class around_the_levels : scene {
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 using static cave_scene;
 
 /// <summary>
-/// Jobs 1 to 9 of the cave level, and the branches they rest on.
+/// The cave level's scripts, and the branches they rest on.
 /// </summary>
 public class cave_level : scene {
 	[Theory]
